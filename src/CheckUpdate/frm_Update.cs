@@ -43,7 +43,7 @@ namespace CheckUpdate
             Globals.My.App.StartWait(this);
             this.Text = "Vérification des mises à jour";
             this.Paint += frm_Update_Paint;
-            Globals.My.App.AddPath("download", "tmp");
+            Globals.My.App.AddPath("download", "tmp", true);
 
             // Contrôler si l'application est déjà démarrée!
             if (Globals.My.App.IsAlreadyStarted())
@@ -339,7 +339,7 @@ namespace CheckUpdate
 
         private static bool IsInsideFolder(string sBase, string sPath)
         {
-            string sRoot = Path.GetFullPath(string.IsNullOrEmpty(sBase) ? "." : sBase).TrimEnd('\\') + "\\";
+            string sRoot = Path.GetFullPath(string.IsNullOrEmpty(sBase) ? "." : sBase).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             return Path.GetFullPath(sPath).StartsWith(sRoot, StringComparison.OrdinalIgnoreCase);
         }
 
