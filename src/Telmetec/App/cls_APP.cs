@@ -355,14 +355,13 @@ namespace Telmetec.App
                 try
                 {
                     // With a parameter, the exe path is quoted before the argument is appended.
-                    // This changes _sExe itself, so later Exe, Restart and IsAutomaticallyStarted
-                    // calls see the quoted string.
+                    sValue = _sExe;
                     if (!string.IsNullOrEmpty(This_Param))
                     {
-                        _sExe = cg + _sExe + cg + " " + This_Param;
+                        sValue = cg + _sExe + cg + " " + This_Param;
                     }
 
-                    _regKey.SetValue(_sAppName, _sExe);
+                    _regKey.SetValue(_sAppName, sValue);
                     sValue = _regKey.GetValue(_sAppName).ToString();
                     _regKey.Flush();
                     _regKey.Close();
@@ -379,9 +378,8 @@ namespace Telmetec.App
 
                 try
                 {
-                    // A missing value makes GetValue return null, so ToString throws and the error
-                    // is thrown again instead of returning true.
-                    sValue = _regKey.GetValue(_sAppName).ToString();
+                    // A missing value gives an empty string: nothing to delete.
+                    sValue = Convert.ToString(_regKey.GetValue(_sAppName));
                     if (!string.IsNullOrEmpty(sValue))
                     {
                         _regKey.DeleteValue(_sAppName);
@@ -485,10 +483,8 @@ namespace Telmetec.App
             // Center Form From its Parent Form
             try
             {
-                // The parent's client size is used instead of its outer size, so the result is
-                // offset by the border and caption.
-                this_Form.Top = this_Parent.Top + ((this_Parent.ClientRectangle.Height - this_Form.Height) / 2);
-                this_Form.Left = this_Parent.Left + ((this_Parent.ClientRectangle.Width - this_Form.Width) / 2);
+                this_Form.Top = this_Parent.Top + ((this_Parent.Height - this_Form.Height) / 2);
+                this_Form.Left = this_Parent.Left + ((this_Parent.Width - this_Form.Width) / 2);
             }
             catch (Exception myException)
             {
@@ -590,11 +586,14 @@ namespace Telmetec.App
             // check if previous instance were already started
             try
             {
-                if (IsAlreadyStarted())
+                // Acts on the other instance's main window.
+                foreach (Process OldProcess in Process.GetProcessesByName(_CurrentProcess.ProcessName))
                 {
-                    // Acts on this process's own main window, not the other instance's.
-                    ShowWindow(_CurrentProcess.MainWindowHandle, SW_SHOWMAXIMIZED);
-                    SetForegroundWindow(_CurrentProcess.MainWindowHandle);
+                    if (OldProcess.Id != _CurrentProcess.Id)
+                    {
+                        ShowWindow(OldProcess.MainWindowHandle, SW_SHOWMAXIMIZED);
+                        SetForegroundWindow(OldProcess.MainWindowHandle);
+                    }
                 }
             }
             catch (Exception myException)
@@ -651,7 +650,7 @@ namespace Telmetec.App
             DialogResult sResult = DialogResult.None;
             var args = GetParam("/wait");
             // Without /wait, returns None and shows no box. A forced wait replaces the argument's
-            // value, but the box is always built with 5.
+            // value; a value that is not a number shows no box.
             if (args is null)
             {
                 return sResult;
@@ -665,7 +664,7 @@ namespace Telmetec.App
             {
                 try
                 {
-                    var frm = new cls_WaitBox(this_Form.Font, Globals.My.App.Name, 5, this_Form, this_Close);
+                    var frm = new cls_WaitBox(this_Form.Font, Globals.My.App.Name, int.Parse(args), this_Form, this_Close);
                     sResult = frm.DialogResult;
                 }
                 catch (Exception myException)
