@@ -32,12 +32,16 @@ namespace Internet
             while ((iPos = sHtml.IndexOf("<a ", iPos, StringComparison.OrdinalIgnoreCase)) >= 0)
             {
                 int iStart = sHtml.IndexOf(this_TagEnd, iPos);
-                int iEnd = iStart < 0 ? -1 : sHtml.IndexOf('<', iStart + this_TagEnd.Length);
-                if (iEnd < 0)
+                if (iStart < 0)
                 {
                     break;
                 }
                 iStart += this_TagEnd.Length;
+                int iEnd = sHtml.IndexOf('<', iStart);
+                if (iEnd < 0)
+                {
+                    break;
+                }
                 iPos = iEnd;
                 string sName = WebUtility.HtmlDecode(sHtml.Substring(iStart, iEnd - iStart));
                 if (sName == "" || (!string.IsNullOrEmpty(this_Exclude) && sName.StartsWith(this_Exclude)))
