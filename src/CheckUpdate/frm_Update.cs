@@ -197,6 +197,13 @@ namespace CheckUpdate
         }
         private void Download_Completed(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            ((System.Net.WebClient)sender).Dispose();
+            // Un fichier en erreur arrête le téléchargement : l'installation n'est pas proposée.
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message, Globals.My.App.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             pbar_Download.Value = 100;
             int iIndex = cbo_Ftp.SelectedIndex;
             string sItem = cbo_Ftp.SelectedItem.ToString() + " ......... v";

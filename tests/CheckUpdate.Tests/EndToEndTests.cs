@@ -72,6 +72,24 @@ namespace CheckUpdate.Tests
         }
 
         [Fact]
+        public void A_file_that_fails_to_download_shows_the_error_stops_and_offers_no_install()
+        {
+            using (var run = new ProgramRun())
+            using (var server = new UpdateServer(new byte[] { 9 }))
+            {
+                run.Start("NAME=app&TARGET=" + run.Dir + "&EXE=app.exe", server.Port);
+                string sWindow = "";
+                TestHost.WaitFor(() => (sWindow = TestHost.Window(sUpdateWindow + ".* > app$")) != "", 30, "update window");
+                TestHost.WaitFor(() => server.Log.Contains("/app/ftp/sub/ HTTP"), 15, "listing read");
+                File.Delete(Path.Combine(server.Root, "app", "ftp", "readme.txt"));
+                TestHost.Keys(sWindow, "Tab", "Return");
+                TestHost.WaitFor(() => TestHost.Window("^CheckUpdate$") != "", 30, "error box");
+                Assert.NotEqual("", TestHost.Window("^2 / 3$"));
+                Assert.Equal("", TestHost.Window("^&Installer les mises"));
+            }
+        }
+
+        [Fact]
         public void Without_NAME_and_EXE_the_panel_is_red_nothing_is_requested_and_Cancel_just_closes()
         {
             using (var run = new ProgramRun())
