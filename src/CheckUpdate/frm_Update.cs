@@ -51,6 +51,7 @@ namespace CheckUpdate
                 MessageBox.Show("Le programme est déjà ouvert.", Globals.My.App.Name, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 Globals.My.App.DisplayApp();
                 this.Close();
+                return;
             }
             // Contrôl des paramètres
             Dictionary<string, string>dicParams = new Dictionary<string, string>();
@@ -61,9 +62,9 @@ namespace CheckUpdate
                 for (int i = 1; i <= pParams.Length - 1; i++) { sCmd += " " + pParams[i]; }
                 sCmd = sCmd.Trim();
                 string[] pCmd = sCmd.Split(new char[2] { '=', '&' });
-                for (int i=0;i<pCmd.Length;i+=2)
+                for (int i=0;i+1<pCmd.Length;i+=2)
                 {
-                    dicParams.Add(pCmd[i].ToUpper(), pCmd[i + 1]);
+                    dicParams[pCmd[i].ToUpper()] = pCmd[i + 1];
                 }
             }
 
@@ -136,6 +137,7 @@ namespace CheckUpdate
                         sHttp.Method = "HEAD";
                         HttpWebResponse response = (HttpWebResponse)sHttp.GetResponse();
                         sModified = response.LastModified.ToString().Replace(" ", "  (") + ")";
+                        response.Close();
                         sModified = sModified.Replace("-", " / ");
                         // affchage
 

@@ -234,6 +234,7 @@ namespace Telmetec.App
                 var myProcess = new Process();
                 myProcess.StartInfo.FileName = this_Command;
                 myProcess.Start();
+                myProcess.Dispose();
                 return true;
             }
             catch (Exception myException)
@@ -364,12 +365,15 @@ namespace Telmetec.App
                     _regKey.SetValue(_sAppName, sValue);
                     sValue = _regKey.GetValue(_sAppName).ToString();
                     _regKey.Flush();
-                    _regKey.Close();
                     return true;
                 }
                 catch (Exception myException)
                 {
                     throw new Exception(myException.Message);
+                }
+                finally
+                {
+                    _regKey?.Close();
                 }
             }
             else
@@ -384,7 +388,6 @@ namespace Telmetec.App
                     {
                         _regKey.DeleteValue(_sAppName);
                         _regKey.Flush();
-                        _regKey.Close();
                     }
 
                     return true;
@@ -392,6 +395,10 @@ namespace Telmetec.App
                 catch (Exception myException)
                 {
                     throw new Exception(myException.Message);
+                }
+                finally
+                {
+                    _regKey?.Close();
                 }
             }
         }
@@ -527,6 +534,10 @@ namespace Telmetec.App
             {
                 // Pas d'entrée
                 return false;
+            }
+            finally
+            {
+                _regKey?.Close();
             }
         }
 
