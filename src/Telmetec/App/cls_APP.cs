@@ -22,7 +22,7 @@ namespace Telmetec.App
         //
         private const int SW_SHOWMAXIMIZED = 3;
         //
-        private const string _sRregKey_Run = @"Software\Microsoft\Windows\CurrentVersion\Run";
+        private const string _sRegKey_Run = @"Software\Microsoft\Windows\CurrentVersion\Run";
         //
         private string _sEndApp = "";
         private string _sAppName = "";
@@ -337,7 +337,7 @@ namespace Telmetec.App
             string cg = char.ConvertFromUtf32(34); // "
             try
             {
-                _regKey = Registry.CurrentUser.OpenSubKey(_sRregKey_Run, true);
+                _regKey = Registry.CurrentUser.OpenSubKey(_sRegKey_Run, true);
             }
             catch (Exception myException)
             {
@@ -414,8 +414,8 @@ namespace Telmetec.App
             {
                 Screen[] Screens = Screen.AllScreens;
 
-                int Screen_ = this_Screen - 1;
-                if (Screen_ == -1)
+                int iScreen = this_Screen - 1;
+                if (iScreen == -1)
                 {
                     // Primary
 
@@ -435,23 +435,23 @@ namespace Telmetec.App
                     // Maximize
                     if (this_Maximize)
                     {
-                        this_Form.Width = Screens[Screen_].WorkingArea.Width;
-                        this_Form.Height = Screens[Screen_].WorkingArea.Height;
+                        this_Form.Width = Screens[iScreen].WorkingArea.Width;
+                        this_Form.Height = Screens[iScreen].WorkingArea.Height;
                     }
 
                     // Position
-                    if (Screens[Screen_].Bounds.X >= 0)
+                    if (Screens[iScreen].Bounds.X >= 0)
                     {
-                        this_Form.Left = Screens[Screen_].Bounds.X + ((Screens[Screen_].WorkingArea.Width - this_Form.Width) / 2);
+                        this_Form.Left = Screens[iScreen].Bounds.X + ((Screens[iScreen].WorkingArea.Width - this_Form.Width) / 2);
                     }
                     else
                     {
                         // A screen to the left of the primary one, with a negative X, uses a
                         // different formula that does not add the screen's own width.
-                        this_Form.Left = (Screens[Screen_].Bounds.X - this_Form.Width) / 2;
+                        this_Form.Left = (Screens[iScreen].Bounds.X - this_Form.Width) / 2;
                     }
 
-                    this_Form.Top = Screens[Screen_].Bounds.Y + ((Screens[Screen_].WorkingArea.Height - this_Form.Height) / 2);
+                    this_Form.Top = Screens[iScreen].Bounds.Y + ((Screens[iScreen].WorkingArea.Height - this_Form.Height) / 2);
                 }
 
                 // Adjust
@@ -504,10 +504,10 @@ namespace Telmetec.App
 
             string sValue = null;
             string cg = char.ConvertFromUtf32(34); // "
-            long IToken = 0L;
+            int iToken = 0;
             try
             {
-                _regKey = Registry.CurrentUser.OpenSubKey(_sRregKey_Run, false);
+                _regKey = Registry.CurrentUser.OpenSubKey(_sRegKey_Run, false);
                 // A missing entry throws inside the try and is reported as false.
                 sValue = _regKey.GetValue(_sAppName).ToString();
                 if (string.IsNullOrEmpty(sValue))
@@ -520,10 +520,10 @@ namespace Telmetec.App
                     // Clean
                     if (sValue.Substring(0, 1) == cg)
                     {
-                        IToken = sValue.IndexOf(cg, 1);
-                        if (IToken > -1)
+                        iToken = sValue.IndexOf(cg, 1);
+                        if (iToken > -1)
                         {
-                            sValue = sValue.Substring(1, (int)IToken - 1);
+                            sValue = sValue.Substring(1, iToken - 1);
                         }
                     }
 
