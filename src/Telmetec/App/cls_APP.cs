@@ -237,7 +237,7 @@ namespace Telmetec.App
                 myProcess.Dispose();
                 return true;
             }
-            catch (Exception myException)
+            catch (Exception)
             {
                 return false;
             }
@@ -272,8 +272,7 @@ namespace Telmetec.App
                     MessageBox.Show(myException.Message, _sAppName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
 
-                myProcess = null;
-                return myProcess;
+                return null;
             }
         }
 
@@ -468,7 +467,7 @@ namespace Telmetec.App
                 _CurrentScreen = this_Screen;
                 return true;
             }
-            catch (Exception myException)
+            catch (Exception)
             {
                 // Maximize
                 if (this_Maximize)
@@ -493,7 +492,7 @@ namespace Telmetec.App
                 this_Form.Top = this_Parent.Top + ((this_Parent.Height - this_Form.Height) / 2);
                 this_Form.Left = this_Parent.Left + ((this_Parent.Width - this_Form.Width) / 2);
             }
-            catch (Exception myException)
+            catch (Exception)
             {
             }
         }
@@ -560,7 +559,7 @@ namespace Telmetec.App
                     return false;
                 }
             }
-            catch (Exception myException)
+            catch (Exception)
             {
                 // Application not already started
                 return false;
@@ -584,7 +583,7 @@ namespace Telmetec.App
                     {
                         OldProcesses[i].Kill();
                     }
-                    catch (Exception myException)
+                    catch (Exception)
                     {
                         // Skip
                     }
@@ -607,7 +606,7 @@ namespace Telmetec.App
                     }
                 }
             }
-            catch (Exception myException)
+            catch (Exception)
             {
                 // Skip
             }
@@ -624,7 +623,7 @@ namespace Telmetec.App
                 this_ParamName = this_ParamName.ToUpper();
                 // Takes the first argument that starts with the name, so "/w" would also match
                 // "/wait=5". The value is whatever follows the name plus one separator character.
-                for (int i = 0, loopTo = _sArgs.Length - 1; i <= loopTo; i++)
+                for (int i = 0; i < _sArgs.Length; i++)
                 {
                     if (_sArgs[i].ToUpper().StartsWith(this_ParamName))
                     {
@@ -642,13 +641,13 @@ namespace Telmetec.App
                         // becomes an empty string, meaning the flag is present without a value.
                         sArg = sArg.Substring(this_ParamName.Length + 1);
                     }
-                    catch (Exception myException)
+                    catch (Exception)
                     {
                         sArg = "";
                     }
                 }
             }
-            catch (Exception myException)
+            catch (Exception)
             {
                 sArg = null;
             }
@@ -678,9 +677,8 @@ namespace Telmetec.App
                     var frm = new cls_WaitBox(this_Form.Font, Globals.My.App.Name, int.Parse(args), this_Form, this_Close);
                     sResult = frm.DialogResult;
                 }
-                catch (Exception myException)
+                catch (Exception)
                 {
-                    string sError = myException.Message;
                 }
             }
 
@@ -747,7 +745,7 @@ namespace Telmetec.App
 
                     return str.Substring(1);
                 }
-                catch (Exception myException)
+                catch (Exception)
                 {
                     return null;
                 }

@@ -412,7 +412,7 @@ namespace Telmetec.Dates
                     }
                 }
             }
-            catch (Exception myException)
+            catch (Exception)
             {
                 Date_LIback = "*** " + This_Date;
             }
