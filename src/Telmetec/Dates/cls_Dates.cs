@@ -29,8 +29,7 @@ namespace Telmetec.Dates
         public static string Nom_du_Mois(int this_Month, bool UpLetter = false)
         {
             string sD = "";
-            int loopTo = this_Month;
-            switch (loopTo)
+            switch (this_Month)
             {
                 case 1:
                     {
@@ -116,8 +115,7 @@ namespace Telmetec.Dates
         public static string Nom_du_Jour(DayOfWeek this_Day, bool UpLetter = false)
         {
             string sJ = "";
-            var LoopTo = this_Day;
-            switch (LoopTo)
+            switch (this_Day)
             {
                 case DayOfWeek.Monday:
                     {
@@ -225,8 +223,7 @@ namespace Telmetec.Dates
         public static string Date_Get_Last_Day_Of_Month(string This_Date)
         {
             string DD = "";
-            var LoopTo = Format_Date2String(This_Date, "MM");
-            switch (LoopTo)
+            switch (Format_Date2String(This_Date, "MM"))
             {
                 case "01":
                 case "03":
@@ -285,8 +282,7 @@ namespace Telmetec.Dates
                 else
                 {
                     string sMask = This_Mask.ToUpper();
-                    var LoopTo = sMask;
-                    switch (LoopTo)
+                    switch (sMask)
                     {
                         case "DD":
                             {
@@ -429,7 +425,6 @@ namespace Telmetec.Dates
             // De : 10-10-2017
             // A :  20171010
             string Date_LIback = "";
-            DateTime NewDate = DateTime.Now;
             if (string.IsNullOrEmpty(This_MM_DD_YYYY))
             {
                 Date_LIback = "";
