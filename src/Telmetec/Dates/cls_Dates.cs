@@ -270,14 +270,14 @@ namespace Telmetec.Dates
         /// </summary>
         public static string Format_Date2String(string This_Date, string This_Mask, bool UpLetter1 = false)
         {
-            string Date_LIback = "";
+            string sDate = "";
             DateTime NewDate = DateTime.Now;
 
             try
             {
                 if (string.IsNullOrEmpty(This_Date))
                 {
-                    Date_LIback = "";
+                    sDate = "";
                 }
                 else
                 {
@@ -286,25 +286,25 @@ namespace Telmetec.Dates
                     {
                         case "DD":
                             {
-                                Date_LIback = This_Date.Substring(6, 2);
+                                sDate = This_Date.Substring(6, 2);
                                 break;
                             }
 
                         case "MM":
                             {
-                                Date_LIback = This_Date.Substring(4, 2);
+                                sDate = This_Date.Substring(4, 2);
                                 break;
                             }
 
                         case "DDMM":
                             {
-                                Date_LIback = This_Date.Substring(6, 2) + This_Date.Substring(4, 2);
+                                sDate = This_Date.Substring(6, 2) + This_Date.Substring(4, 2);
                                 break;
                             }
 
                         case "MMDD":
                             {
-                                Date_LIback = This_Date.Substring(4, 2) + This_Date.Substring(6, 2);
+                                sDate = This_Date.Substring(4, 2) + This_Date.Substring(6, 2);
                                 break;
                             }
 
@@ -312,108 +312,108 @@ namespace Telmetec.Dates
                             {
                                 // Day 28 with the current year builds a date that is valid for
                                 // every month, just to get the month name in the current culture.
-                                Date_LIback = "28-" + This_Date.Substring(4, 2) + "-" + DateTime.Now.Year.ToString("0000");
-                                NewDate = Convert.ToDateTime(Date_LIback);
-                                Date_LIback = NewDate.ToString("MMM");
+                                sDate = "28-" + This_Date.Substring(4, 2) + "-" + DateTime.Now.Year.ToString("0000");
+                                NewDate = Convert.ToDateTime(sDate);
+                                sDate = NewDate.ToString("MMM");
                                 break;
                             }
 
                         case "YYYY":
                             {
-                                Date_LIback = This_Date.Substring(0, 4);
+                                sDate = This_Date.Substring(0, 4);
                                 break;
                             }
 
                         case "MM-YYYY":
                             {
-                                Date_LIback = This_Date.Substring(4, 2) + "-" + This_Date.Substring(0, 4);
+                                sDate = This_Date.Substring(4, 2) + "-" + This_Date.Substring(0, 4);
                                 break;
                             }
 
                         case "MMM-YYYY":
                             {
-                                Date_LIback = "28-" + This_Date.Substring(4, 2) + "-" + DateTime.Now.Year.ToString("0000");
-                                NewDate = Convert.ToDateTime(Date_LIback);
-                                Date_LIback = NewDate.ToString("MMM") + "-" + This_Date.Substring(0, 4);
+                                sDate = "28-" + This_Date.Substring(4, 2) + "-" + DateTime.Now.Year.ToString("0000");
+                                NewDate = Convert.ToDateTime(sDate);
+                                sDate = NewDate.ToString("MMM") + "-" + This_Date.Substring(0, 4);
                                 break;
                             }
 
                         case "MMMM YYYY":
                             {
-                                Date_LIback = "28-" + This_Date.Substring(4, 2) + "-" + DateTime.Now.Year.ToString("0000");
-                                NewDate = Convert.ToDateTime(Date_LIback);
-                                Date_LIback = NewDate.ToString("MMMM") + " " + This_Date.Substring(0, 4);
+                                sDate = "28-" + This_Date.Substring(4, 2) + "-" + DateTime.Now.Year.ToString("0000");
+                                NewDate = Convert.ToDateTime(sDate);
+                                sDate = NewDate.ToString("MMMM") + " " + This_Date.Substring(0, 4);
                                 break;
                             }
 
                         case "DD-MM-YYYY":
                             {
-                                Date_LIback = This_Date.Substring(6, 2) + "-" + This_Date.Substring(4, 2) + "-" + This_Date.Substring(0, 4);
+                                sDate = This_Date.Substring(6, 2) + "-" + This_Date.Substring(4, 2) + "-" + This_Date.Substring(0, 4);
                                 break;
                             }
 
                         case "DD-MMM-YYYY":
                             {
-                                Date_LIback = "28-" + This_Date.Substring(4, 2) + "-" + DateTime.Now.Year.ToString("0000");
-                                NewDate = Convert.ToDateTime(Date_LIback);
-                                Date_LIback = This_Date.Substring(6, 2) + "-" + NewDate.ToString("MMM") + "-" + This_Date.Substring(0, 4);
+                                sDate = "28-" + This_Date.Substring(4, 2) + "-" + DateTime.Now.Year.ToString("0000");
+                                NewDate = Convert.ToDateTime(sDate);
+                                sDate = This_Date.Substring(6, 2) + "-" + NewDate.ToString("MMM") + "-" + This_Date.Substring(0, 4);
                                 break;
                             }
 
                         case "DDDD DD MMM":
                             {
-                                Date_LIback = "28-" + This_Date.Substring(4, 2) + "-" + DateTime.Now.Year.ToString("0000");
-                                NewDate = Convert.ToDateTime(Date_LIback);
-                                Date_LIback = This_Date.Substring(6, 2) + "-" + NewDate.ToString("MMM") + "-" + This_Date.Substring(0, 4);
-                                NewDate = Convert.ToDateTime(Date_LIback);
-                                Date_LIback = NewDate.ToLongDateString();
+                                sDate = "28-" + This_Date.Substring(4, 2) + "-" + DateTime.Now.Year.ToString("0000");
+                                NewDate = Convert.ToDateTime(sDate);
+                                sDate = This_Date.Substring(6, 2) + "-" + NewDate.ToString("MMM") + "-" + This_Date.Substring(0, 4);
+                                NewDate = Convert.ToDateTime(sDate);
+                                sDate = NewDate.ToLongDateString();
                                 // Drops the last 5 characters, assuming the long date ends with "
                                 // YYYY".
-                                Date_LIback = Date_LIback.Substring(0, Date_LIback.Length - 5);
+                                sDate = sDate.Substring(0, sDate.Length - 5);
                                 break;
                             }
 
                         case "DDDD DD MMM YYYY":
                             {
-                                Date_LIback = "28-" + This_Date.Substring(4, 2) + "-" + DateTime.Now.Year.ToString("0000");
-                                NewDate = Convert.ToDateTime(Date_LIback);
-                                Date_LIback = This_Date.Substring(6, 2) + "-" + NewDate.ToString("MMM") + "-" + This_Date.Substring(0, 4);
-                                NewDate = Convert.ToDateTime(Date_LIback);
-                                Date_LIback = NewDate.ToLongDateString();
+                                sDate = "28-" + This_Date.Substring(4, 2) + "-" + DateTime.Now.Year.ToString("0000");
+                                NewDate = Convert.ToDateTime(sDate);
+                                sDate = This_Date.Substring(6, 2) + "-" + NewDate.ToString("MMM") + "-" + This_Date.Substring(0, 4);
+                                NewDate = Convert.ToDateTime(sDate);
+                                sDate = NewDate.ToLongDateString();
                                 break;
                             }
 
                         case "YYYYMM":
                             {
-                                Date_LIback = This_Date.Substring(0, 4) + This_Date.Substring(4, 2);
+                                sDate = This_Date.Substring(0, 4) + This_Date.Substring(4, 2);
                                 break;
                             }
 
                         case "YYYY-MM":
                             {
-                                Date_LIback = This_Date.Substring(0, 4) + "-" + This_Date.Substring(4, 2);
+                                sDate = This_Date.Substring(0, 4) + "-" + This_Date.Substring(4, 2);
                                 break;
                             }
 
                         case "YYYY-MM-DD":
                             {
-                                Date_LIback = This_Date.Substring(0, 4) + "-" + This_Date.Substring(4, 2) + "-" + This_Date.Substring(6, 2);
+                                sDate = This_Date.Substring(0, 4) + "-" + This_Date.Substring(4, 2) + "-" + This_Date.Substring(6, 2);
                                 break;
                             }
                     }
 
                     if (UpLetter1)
                     {
-                        Date_LIback = Date_LIback.Substring(0, 1).ToUpper() + Date_LIback.Substring(1);
+                        sDate = sDate.Substring(0, 1).ToUpper() + sDate.Substring(1);
                     }
                 }
             }
             catch (Exception)
             {
-                Date_LIback = "*** " + This_Date;
+                sDate = "*** " + This_Date;
             }
 
-            return Date_LIback;
+            return sDate;
         }
 
         /// <summary>
@@ -424,18 +424,18 @@ namespace Telmetec.Dates
         {
             // De : 10-10-2017
             // A :  20171010
-            string Date_LIback = "";
+            string sDate = "";
             if (string.IsNullOrEmpty(This_MM_DD_YYYY))
             {
-                Date_LIback = "";
+                sDate = "";
             }
             else
             {
-                string[] array_date_ = This_MM_DD_YYYY.Split(new char[] { this_Separ }, System.StringSplitOptions.RemoveEmptyEntries);
-                Date_LIback = array_date_[2] + array_date_[1] + array_date_[0];
+                string[] pDate = This_MM_DD_YYYY.Split(new char[] { this_Separ }, System.StringSplitOptions.RemoveEmptyEntries);
+                sDate = pDate[2] + pDate[1] + pDate[0];
             }
 
-            return Date_LIback;
+            return sDate;
         }
 
         /// <summary>
