@@ -133,18 +133,18 @@ namespace CheckUpdate
                     try
                     {
                         sUri = sUrl.Replace("{%2}", sListExe[0]);
-                        HttpWebRequest sHttp = (HttpWebRequest)HttpWebRequest.Create(sUri);
-                        sHttp.Method = "HEAD";
-                        HttpWebResponse response = (HttpWebResponse)sHttp.GetResponse();
+                        HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(sUri);
+                        request.Method = "HEAD";
+                        HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                         sModified = response.LastModified.ToString().Replace(" ", "  (") + ")";
                         response.Close();
                         sModified = sModified.Replace("-", " / ");
-                        // affchage
+                        // affichage
 
                         xpa_Update._BorderColor = Color.Green;
                         xpa_Update._Labels[0]._Font = new Font(this.Font.Name, 11, FontStyle.Regular);
                         xpa_Update._Labels[0]._ForeColor = Color.Black;
-                        xpa_Update._Labels[0]._Text = ("Date de la mise à jour disponible :");
+                        xpa_Update._Labels[0]._Text = "Date de la mise à jour disponible :";
                         xpa_Update._Labels[0]._TextAlign = ContentAlignment.TopLeft;
                         xpa_Update._Labels[0]._Margin = 10;
 
